@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class IslandTile : MonoBehaviour
+{
+    public string buildingType;
+}
