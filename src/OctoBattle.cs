@@ -223,7 +223,8 @@ public class OctoBattle : MonoBehaviour, CarrotMinigameMenu.ButtonPressRegistere
             sequence[i] = sequencePool[i];
         }
 
-        // Clears the history of earlier games, but attemptCounter is not reset here.
+        // Clears the history of earlier games and starts again on the first try.
+        attemptCounter = 0;
         Util.ReturnAllChildren(historyLog.transform);
         CarrotMinigameMenu.carrotMenu.Show(colorCodes, this);
         AllowInput();
