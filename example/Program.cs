@@ -90,8 +90,8 @@ public class Scene
             navigation.Close();
         else if (line == "battle")
             battle.Show(() => events.Add("won"), () => events.Add("lost"));
-        else if (int.TryParse(line.Split(' ').Last(), out var n) && n < buttons.childCount)
-            buttons.GetChild(n).gameObject.GetComponent<MultirowMenuButton>().Press();
+        else if (uint.TryParse(line.Split(' ').Last(), out var n) && n < buttons.childCount)
+            buttons.GetChild((int)n).gameObject.GetComponent<MultirowMenuButton>().Press();
         float seconds = 0;
         for (; DOTween.TotalPlayingTweens() > 0; seconds += 1 / 60f)
         {
