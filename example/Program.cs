@@ -80,7 +80,8 @@ public class Scene
     public string Run(string line)
     {
         events.Clear();
-        var buttons = line.StartsWith("press") ? navigation.targetParent : CarrotMinigameMenu.carrotMenu.choiceMenu.transform;
+        var choices = CarrotMinigameMenu.carrotMenu.choiceMenu.gameObject;
+        var buttons = line.StartsWith("press") ? navigation.targetParent : choices.transform;
         if (line == "nav")
         {
             navButton.SetActive(false);
@@ -102,6 +103,7 @@ public class Scene
         var labels = navigation.gameObject.GetComponentsInChildren<TextMeshProUGUI>().Select(label => label.text).ToList();
         if (labels.Count > 0)
             text += $"menu at {((RectTransform)navigation.menu.transform).anchoredPosition}: {string.Join(", ", labels)}; indicator on {labels[navigation.menu.selectedY]}\n";
+        text += string.Concat(choices.GetComponentsInChildren<Image>().Select(image => $"choice {image.color}\n"));
         foreach (var icon in root.GetComponentsInChildren<BuildingInteractionIcon>().Where(icon => icon.interaction.activeSelf))
             text += icon.islandTile.buildingType + " interaction open\n";
         foreach (var item in battle.gameObject.GetComponentsInChildren<RectTransform>().Where(item => item.anchoredPosition != default))

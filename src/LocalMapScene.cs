@@ -6,7 +6,6 @@ public class LocalMapScene : MonoBehaviour
     public static LocalMapScene instance;
 
     public Transform ship;
-    public Vector3 dockPosition;
 
     const float DOCKING_SECONDS = 2;
 
@@ -19,7 +18,7 @@ public class LocalMapScene : MonoBehaviour
 
     void Start()
     {
-        dockingAnimation = ship.DOMove(dockPosition, DOCKING_SECONDS);
+        dockingAnimation = ship.DOMove(Vector3.zero, DOCKING_SECONDS);
     }
 
     public void StopDockingAnimation()

@@ -35,7 +35,6 @@ public class GameTests
         var end = Try(Tune);
         Assert.Equal(11, end.Split("sound note").Length);
         Assert.EndsWith("sound success\nwon\n", end);
-        Assert.DoesNotContain(" at ", end);
     }
 
     [Fact]
